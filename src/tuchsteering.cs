@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Steers the tractor-trailer by touch.
+/// </summary>
+[Serializable]
+public class tuchsteering : MonoBehaviour
+{
+}
