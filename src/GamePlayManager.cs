@@ -98,6 +98,7 @@ public class GamePlayManager : MonoBehaviour
 				dumperscript.simplevaue = 0;
 				race = false;
 				moveForward = false;
+				moveBackward = false;
 			}
 
 		}

@@ -125,6 +125,7 @@ public class TrailerGamePlayerManager : MonoBehaviour
 				PlayerCar_Script.simplevaue = 0;
 				race = false;
 				moveForward = false;
+				moveBackward = false;
 				Debug.Log("Break");
 			}
 		}
