@@ -72,7 +72,7 @@ namespace UnityEngine
 			foreach (Component component in components.ToArray())
 			{
 				MethodInfo method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (method == null || !((MonoBehaviour)component).enabled)
+				if (method == null || component is Behaviour && !((Behaviour)component).enabled)
 					continue;
 				object[] args = method.GetParameters().Length == 0 ? null : new object[] { value };
 				method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, args, null);
