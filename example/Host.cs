@@ -39,6 +39,7 @@ public class Host
 		Screen.width = 1600;
 		Screen.height = 960;
 		Input.held.Clear();
+		Input.touches = new Touch[0];
 		GUI.click = null;
 		Load(level);
 	}
@@ -180,6 +181,12 @@ public class Host
 			case "release":
 				Input.held.Remove(words[1]);
 				Input.up.Add(words[1]);
+				break;
+			case "touch":
+				Input.touches = new[] { new Touch { position = new Vector2(F(words[1]), F(words[2])) } };
+				break;
+			case "lift":
+				Input.touches = new Touch[0];
 				break;
 			case "click":
 				GUI.click = new Vector2(F(words[1]), F(words[2]));

@@ -22,6 +22,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
+		public Vector2 position;
 	}
 
 	// Key names as the scripts ask for them ("space", "escape"): held, and changed in this frame.
@@ -30,6 +31,7 @@ namespace UnityEngine
 		public static readonly HashSet<string> held = new HashSet<string>();
 		public static readonly HashSet<string> down = new HashSet<string>();
 		public static readonly HashSet<string> up = new HashSet<string>();
+		public static Touch[] touches = new Touch[0];
 
 		public static bool GetKey(string name)
 		{

@@ -132,5 +132,10 @@ namespace UnityEngine
 		{
 			return Math.Abs(f);
 		}
+
+		public static float Clamp(float value, float min, float max)
+		{
+			return Math.Clamp(value, min, max);
+		}
 	}
 }

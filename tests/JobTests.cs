@@ -103,6 +103,21 @@ public class JobTests
 	}
 
 	[Fact]
+	public void AFingerOnTheLeftHalfSteersTheFrontWheels()
+	{
+		Host host = Level(1, "touch 300 500");
+		Assert.Equal(-0.25f, dumperscript.xAxis);
+		Assert.Equal(-2.5f, ((dumperscript)host.script).FrontLeftWheel.steerAngle);
+		host.Command("lift");
+		Assert.Equal(0, ((dumperscript)host.script).FrontRightWheel.steerAngle);
+
+		host = Level(4, "touch 700 500");
+		Assert.Equal(7.5f, ((PlayerCar_Script)host.script).FrontLeftWheel.steerAngle);
+		host.Command("touch 1200 100");
+		Assert.Equal(0, PlayerCar_Script.xAxis);
+	}
+
+	[Fact]
 	public void EngineRpmShiftsGearAndSetsPitchDragAndSpeed()
 	{
 		Host host = Level(1, "rpm 100");
