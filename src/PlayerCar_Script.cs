@@ -262,6 +262,7 @@ public class PlayerCar_Script : MonoBehaviour
 		{
 			if (gmstate == egamestate.play)
 			{
+				gmstate = egamestate.paused;
 				isPaused = true;
 				audio.Pause();
 				timer = startTime;
@@ -424,6 +425,7 @@ public class PlayerCar_Script : MonoBehaviour
 	{
 		// Recomputed on every GUI event, so several times per frame.
 		Etimer = (int)(timeDuration - startTime);
+		playstate();
 	}
 
 	/// <summary>
@@ -448,6 +450,7 @@ public class PlayerCar_Script : MonoBehaviour
 			GUI.DrawTexture(btnBrakeRect, BrakeButtonNormalText);
 		if (GUI.Button(pauseRect, "", PausedButtonStyle))
 		{
+			gmstate = egamestate.paused;
 			isPaused = true;
 			audio.Pause();
 			timer = startTime;

@@ -33,9 +33,8 @@ public class TrailerGamePlayerManager : MonoBehaviour
 
 	void Start()
 	{
-		// Net effect leaves gearDriveobject inactive.
 		gearDriveobject.SetActive(true);
-		gearDriveobject.SetActive(false);
+		gearReverseobject.SetActive(false);
 		race = false;
 		braek = false;
 		moveForward = false;

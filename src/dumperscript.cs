@@ -246,6 +246,7 @@ public class dumperscript : MonoBehaviour
             // the allowed time by 40.
             if (((gmstate == gamestate.play)))
             {
+                gmstate = gamestate.paused;
                 isPaused = true;
                 audio.Pause();
                 timer = startTime;
@@ -357,7 +358,7 @@ public class dumperscript : MonoBehaviour
         ((dumpertuchsteering)GetComponent(typeof(dumpertuchsteering))).enabled = true;
         // Torque goes to the front wheels only. It is divided by the gear ratio, so a larger ratio
         // gives less torque, and a zero ratio gives an infinite value. The sign of simplevaue sets
-        // the direction. For example, 50 / 2 * 0.45 / 2 = 5.625.
+        // the direction. For example, 50 / 2 * 0.9 / 2 = 11.25.
         FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * simplevaue / 2;
         FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * simplevaue / 2;
         // Each unit of xAxis steers 10 degrees, so an input of ±1 gives ±10 degrees on both front
@@ -366,14 +367,14 @@ public class dumperscript : MonoBehaviour
         FrontRightWheel.steerAngle = 10 * xAxis;
         FrontLeftWheel.brakeTorque = brakevaue;
         FrontRightWheel.brakeTorque = brakevaue;
-        // The cameras switch only when simplevaue is exactly 0.45 or -0.45. Any other value,
+        // The cameras switch only when simplevaue is exactly 0.9 or -0.9. Any other value,
         // including zero, leaves the active camera unchanged.
-        if (simplevaue == 0.45f)
+        if (simplevaue == 0.9f)
         {
             camera1.SetActive(true);
             camera2.SetActive(false);
         }
-        else if (simplevaue == -0.45f)
+        else if (simplevaue == -0.9f)
         {
             camera1.SetActive(false);
             camera2.SetActive(true);
@@ -430,6 +431,22 @@ public class dumperscript : MonoBehaviour
     {
         // Etimer is the remaining budget in whole seconds. For example, 160 - 0 gives 160.
         Etimer = (((int)(timeDuration - startTime)));
+        if (gmstate == gamestate.paused)
+        {
+            ShowDialog(Dialogs.Paused);
+        }
+        else if (GameManager.Instance.mainstate == GameManager.MainStates.LevelComplete)
+        {
+            ShowDialog(Dialogs.Success);
+        }
+        else if (GameManager.Instance.mainstate == GameManager.MainStates.LevelFailed)
+        {
+            ShowDialog(GUIManager.Instance.timer <= 0 ? Dialogs.TimeOver : Dialogs.Crashed);
+        }
+        else
+        {
+            playstate();
+        }
     }
 
     public virtual void playstate()
@@ -449,6 +466,7 @@ public class dumperscript : MonoBehaviour
         // The pause button and the camera button share the same rectangle.
         if (GUI.Button(pauseRect, string.Empty, PausedButtonStyle))
         {
+            gmstate = gamestate.paused;
             isPaused = true;
             audio.Pause();
             timer = startTime;

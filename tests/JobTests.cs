@@ -45,6 +45,8 @@ public class JobTests
 		Assert.Equal(20, PlayerCar_Script.brakevaue);
 		Assert.Equal(new Rect(1470, 670, 100, 278), PlayerCar_Script.btnForwardRect);
 		Assert.Equal("28 Days Later_0", ((PlayerCar_Script)trailer.script).labels.font.name);
+		Assert.True(((TrailerGamePlayerManager)trailer.controls).gearDriveobject.activeSelf);
+		Assert.False(((TrailerGamePlayerManager)trailer.controls).gearReverseobject.activeSelf);
 	}
 
 	[Fact]
@@ -83,6 +85,16 @@ public class JobTests
 		Host host = Level(4, "Reverse", "RaceDown");
 		Assert.Equal(-11.25f, ((PlayerCar_Script)host.script).FrontLeftWheel.motorTorque);
 		Assert.True(((TrailerGamePlayerManager)host.controls).gearReverseobject.activeSelf);
+	}
+
+	[Fact]
+	public void ReversingShowsTheRearCamera()
+	{
+		dumperscript dumper = (dumperscript)Level(1, "Reverse", "RaceDown").script;
+		Assert.True(dumper.camera2.activeSelf);
+		Assert.False(dumper.camera1.activeSelf);
+		dumper = (dumperscript)Level(1, "Drive", "RaceDown").script;
+		Assert.True(dumper.camera1.activeSelf);
 	}
 
 	[Fact]
@@ -154,6 +166,56 @@ public class JobTests
 		PlayerCar_Script truck = (PlayerCar_Script)Level(4, "press space").script;
 		Assert.Equal(10, truck.BackLeftWheel.brakeTorque);
 		Level(4, "release space");
+	}
+
+	[Fact]
+	public void EscapePausesAndThenResumes()
+	{
+		Host host = Level(1, "press escape");
+		dumperscript dumper = (dumperscript)host.script;
+		Assert.True(dumper.isPaused);
+		Assert.False(host.script.audio.isPlaying);
+		host.Command("release escape");
+		host.Command("press escape");
+		Assert.False(dumper.isPaused);
+
+		host = Level(4, "press escape", "release escape", "press escape");
+		Assert.False(((PlayerCar_Script)host.script).isPaused);
+	}
+
+	[Fact]
+	public void TheHudIsDrawnScaledAndItsPauseButtonPauses()
+	{
+		PlayerCar_Script.BrakeButtonPressed = false;
+		Host host = Level(4, "Drive");
+		Assert.Equal(new[] { "accelerator (1470, 670, 100, 278)", "parking (1320, 360, 260, 260)", "brake (1310, 810, 140, 138)", "button pause (1460, 19, 120, 118)" }, GUI.drawn);
+		host.Command("click 1500 50");
+		Assert.True(((PlayerCar_Script)host.script).isPaused);
+		host.Command("release escape");
+		host.Command("press escape");
+		Assert.False(((PlayerCar_Script)host.script).isPaused);
+
+		host = Level(1, "click 1500 50");
+		Assert.True(((dumperscript)host.script).isPaused);
+	}
+
+	[Fact]
+	public void DumperDialogsResumeOrLoadTheNextLevel()
+	{
+		Host host = Level(1, "press escape");
+		Assert.Equal("pause-menu-frame (360, 79, 880, 668)", GUI.drawn[0]);
+		host.Command("click 500 450");
+		Assert.False(((dumperscript)host.script).isPaused);
+		Assert.Contains("sound: EngineIdle\n", output.ToString());
+		host.Command("frames");
+		Assert.Equal("accelerator (1470, 670, 100, 278)", GUI.drawn[0]);
+
+		host.Command("at 0 40");
+		Assert.Equal("level-cmplted-frame (360, 79, 880, 668)", GUI.drawn[0]);
+		host.Command("click 500 450");
+		Assert.Equal(2, host.level);
+		Assert.Equal(3, Application.loadedLevel);
+		Assert.Equal(GameManager.MainStates.Playing, GameManager.Instance.mainstate);
 	}
 
 	[Fact]
