@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static int width, height;
 	}
 
-	public enum KeyCode { Space, Escape }
+	public enum KeyCode { Escape }
 
 	public struct Touch
 	{

@@ -49,15 +49,7 @@ namespace UnityEngine
 	{
 		public float x, y, z, w;
 
-		public Quaternion(float x, float y, float z, float w)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-			this.w = w;
-		}
-
-		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+		public static Quaternion identity { get { return new Quaternion { w = 1 }; } }
 
 		static N.Quaternion Numeric(Quaternion q)
 		{
@@ -66,7 +58,7 @@ namespace UnityEngine
 
 		static Quaternion FromNumeric(N.Quaternion q)
 		{
-			return new Quaternion(q.X, q.Y, q.Z, q.W);
+			return new Quaternion { x = q.X, y = q.Y, z = q.Z, w = q.W };
 		}
 
 		// Degrees, applied about z, then x, then y, as the engine's Euler angles are.
@@ -115,15 +107,7 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 
-		public Color(float r, float g, float b, float a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
-
-		public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
+		public static Color yellow { get { return new Color { r = 1, g = 0.92f, b = 0.016f, a = 1 }; } }
 	}
 
 	public static class Mathf
