@@ -196,9 +196,10 @@ public class Host
 				break;
 			case "rpm":
 				// The physics: front wheels of radius 0.5 turning at R rpm roll the truck forward.
-				((WheelCollider)Get(script, "FrontLeftWheel")).rpm = F(words[1]);
-				((WheelCollider)Get(script, "FrontRightWheel")).rpm = F(words[1]);
-				script.rigidbody.velocity = truck.transform.forward * (F(words[1]) * (float)Math.PI / 60);
+				float rpm = F(words[1]);
+				((WheelCollider)Get(script, "FrontLeftWheel")).rpm = rpm;
+				((WheelCollider)Get(script, "FrontRightWheel")).rpm = rpm;
+				script.rigidbody.velocity = truck.transform.forward * (rpm * (float)Math.PI / 60);
 				break;
 			case "hit":
 				GameObject other = new GameObject(words[1]) { tag = words[1] };

@@ -156,16 +156,21 @@ namespace UnityEngine
 			return new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
 		}
 
+		static Rect Record(string what, Texture image, Rect position)
+		{
+			Rect placed = Place(position);
+			drawn.Add(what + (image == null ? "null" : image.name) + " " + placed);
+			return placed;
+		}
+
 		public static void DrawTexture(Rect position, Texture image)
 		{
-			drawn.Add((image == null ? "null" : image.name) + " " + Place(position));
+			Record("", image, position);
 		}
 
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
-			Rect placed = Place(position);
-			Texture2D image = style.normal.background;
-			drawn.Add("button " + (image == null ? "null" : image.name) + " " + placed);
+			Rect placed = Record("button ", style.normal.background, position);
 			if (click == null || !placed.Contains(click.Value))
 				return false;
 			click = null;
