@@ -108,6 +108,7 @@ public class GamePlayManager : MonoBehaviour
 			if (dumperscript.isParkingGear == true) {
 				Debug.Log ("Race");
 				moveForward = true;
+				moveBackward = false;
 				gearDriveobject.SetActive (true);
 				gearReverseobject.SetActive (false);
 			

@@ -129,12 +129,15 @@ public class TrailerGamePlayerManager : MonoBehaviour
 			}
 		}
 
-		// Direction flags persist until RaceUp or reset, so both can end up true. Backward is
-		// applied later and then wins.
+		// Drive gear drops the backward flag; the forward flag persists until RaceUp or reset, so
+		// in reverse gear both can be true. Backward is applied later and then wins.
 		if (race)
 		{
 			if (PlayerCar_Script.isParkingGear == done)
+			{
 				moveForward = true;
+				moveBackward = false;
+			}
 			else if (!(PlayerCar_Script.isParkingGear == done))
 				moveBackward = true;
 

@@ -72,6 +72,8 @@ public class JobTests
 		Level(1, "Reverse", "Drive");
 		Assert.True(dumperscript.isParkingGear);
 		Assert.True(GamePlayManager.Instance.gearDriveobject.activeSelf);
+		Level(1, "Reverse", "RaceDown", "Drive");
+		Assert.Equal(0.9f, dumperscript.simplevaue);
 	}
 
 	[Fact]
@@ -85,6 +87,8 @@ public class JobTests
 		Host host = Level(4, "Reverse", "RaceDown");
 		Assert.Equal(-11.25f, ((PlayerCar_Script)host.script).FrontLeftWheel.motorTorque);
 		Assert.True(((TrailerGamePlayerManager)host.controls).gearReverseobject.activeSelf);
+		host.Command("Drive");
+		Assert.Equal(11.25f, ((PlayerCar_Script)host.script).FrontLeftWheel.motorTorque);
 	}
 
 	[Fact]
