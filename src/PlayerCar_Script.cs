@@ -265,7 +265,7 @@ public class PlayerCar_Script : MonoBehaviour
 				gmstate = egamestate.paused;
 				isPaused = true;
 				audio.Pause();
-				timer = startTime;
+				timer = (int)Time.timeSinceLevelLoad;
 				transform.rigidbody.Sleep();
 			}
 			else
@@ -299,12 +299,10 @@ public class PlayerCar_Script : MonoBehaviour
 			&& truck.transform.position.z >= parkingArea.transform.position.z - 2)
 		{
 			print("level completed");
-			// Set and immediately consumed, so this block repeats on every frame the truck stays
-			// inside.
-			levelCompleted = true;
-			if (levelCompleted == done)
+			// Set on the first frame inside, so this block runs once.
+			if (levelCompleted != done)
 			{
-				levelCompleted = false;
+				levelCompleted = true;
 				GameManager.Instance.mainstate = GameManager.MainStates.LevelComplete;
 				GUIManager.Instance.stopRace = true;
 				// Saves the loaded scene index as LockLevel. Scenes outside 2 to 9 save nothing.
@@ -453,7 +451,7 @@ public class PlayerCar_Script : MonoBehaviour
 			gmstate = egamestate.paused;
 			isPaused = true;
 			audio.Pause();
-			timer = startTime;
+			timer = (int)Time.timeSinceLevelLoad;
 			transform.rigidbody.Sleep();
 			if (isMenuAds)
 			{

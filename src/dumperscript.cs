@@ -241,15 +241,15 @@ public class dumperscript : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Pausing stores startTime in timer. Resuming adds the time since level load minus
-            // timer to timeDuration. For example, resuming 40 seconds in with startTime 0 extends
-            // the allowed time by 40.
+            // Pausing stores the whole seconds since level load in timer. Resuming adds the time
+            // since then to timeDuration. For example, pausing 30 seconds in and resuming 40
+            // seconds in extends the allowed time by 10.
             if (((gmstate == gamestate.play)))
             {
                 gmstate = gamestate.paused;
                 isPaused = true;
                 audio.Pause();
-                timer = startTime;
+                timer = ((int)(Time.timeSinceLevelLoad));
                 transform.rigidbody.Sleep();
             }
             else
@@ -301,12 +301,11 @@ public class dumperscript : MonoBehaviour
         if ((!beyondMaxX) && (!beyondMinX) && (!beyondMaxZ) && (!beyondMinZ))
         {
             MonoBehaviour.print("level completed");
-            // levelCompleted is set and cleared inside this same block. The completion steps
-            // therefore repeat on every frame the truck stays inside the area.
-            levelCompleted = true;
-            if (((levelCompleted == true)))
+            // levelCompleted is set on the first frame inside the area, so the completion steps
+            // run once.
+            if (((levelCompleted == false)))
             {
-                levelCompleted = false;
+                levelCompleted = true;
                 GameManager.Instance.mainstate = GameManager.MainStates.LevelComplete;
                 GamePlayManager.Instance.RaceUp();
                 GUIManager.Instance.stopRace = true;
@@ -469,7 +468,7 @@ public class dumperscript : MonoBehaviour
             gmstate = gamestate.paused;
             isPaused = true;
             audio.Pause();
-            timer = startTime;
+            timer = ((int)(Time.timeSinceLevelLoad));
             transform.rigidbody.Sleep();
             if (isMenuAds)
             {
