@@ -127,7 +127,7 @@ public class PlayerCar_Script : MonoBehaviour
 
 
 	/// <summary>
-	/// Whole seconds since the game started, truncated; later used as a pause timestamp.
+	/// Whole seconds since the game started, truncated.
 	/// </summary>
 	void Awake()
 	{
