@@ -179,23 +179,23 @@ public class dumperscript : MonoBehaviour
         ResumeButtonStyle.active.background = ((Texture2D)(Resources.Load("resume-btn-on")));
         // The rectangles are laid out in the 800x480 reference space and scaled once here. A later
         // change in resolution is not picked up.
-        btnForwardRect = new Rect(((float)(GetWidth(((float)735)))), ((float)(GetHeight(((float)335)))), ((float)(GetWidth(((float)50)))), ((float)(GetHeight(((float)139)))));
-        btnForwardRect1 = new Rect(((float)(GetWidth(((float)735)))), ((float)(GetHeight(((float)350)))), ((float)(GetWidth(((float)50)))), ((float)(GetHeight(((float)125)))));
-        btnBackwardRect = new Rect(((float)(GetWidth(((float)180)))), ((float)(GetHeight(((float)40)))), ((float)(GetWidth(((float)150)))), ((float)(GetHeight(((float)69)))));
-        tglbtnParkingRect = new Rect(((float)(GetWidth(((float)660)))), ((float)(GetHeight(((float)180)))), ((float)(GetWidth(((float)130)))), ((float)(GetHeight(((float)130)))));
-        btnBrakeRect = new Rect(((float)(GetWidth(((float)655)))), ((float)(GetHeight(((float)405)))), ((float)(GetWidth(((float)70)))), ((float)(GetHeight(((float)69)))));
-        btnBrakeRect1 = new Rect(((float)(GetWidth(((float)655)))), ((float)(GetHeight(((float)415)))), ((float)(GetWidth(((float)70)))), ((float)(GetHeight(((float)59)))));
-        timeframeRect = new Rect(((float)(GetWidth(((float)582)))), ((float)(GetHeight(((float)1)))), ((float)(GetWidth(((float)200)))), ((float)(GetHeight(((float)50)))));
-        GroupRect = new Rect(((float)0), ((float)0), ((float)(GetWidth(((float)800)))), ((float)(GetHeight(((float)480)))));
+        btnForwardRect = new Rect(GetWidth(735), GetHeight(335), GetWidth(50), GetHeight(139));
+        btnForwardRect1 = new Rect(GetWidth(735), GetHeight(350), GetWidth(50), GetHeight(125));
+        btnBackwardRect = new Rect(GetWidth(180), GetHeight(40), GetWidth(150), GetHeight(69));
+        tglbtnParkingRect = new Rect(GetWidth(660), GetHeight(180), GetWidth(130), GetHeight(130));
+        btnBrakeRect = new Rect(GetWidth(655), GetHeight(405), GetWidth(70), GetHeight(69));
+        btnBrakeRect1 = new Rect(GetWidth(655), GetHeight(415), GetWidth(70), GetHeight(59));
+        timeframeRect = new Rect(GetWidth(582), GetHeight(1), GetWidth(200), GetHeight(50));
+        GroupRect = new Rect(0, 0, GetWidth(800), GetHeight(480));
         // This rectangle uses raw pixels offset from the screen centre, not the scaled reference
         // space.
-        DialogBoxRect = new Rect(((float)(Screen.width / 2 - 380)), ((float)(Screen.height / 2 - 250)), 300, 300);
-        CameraRect = new Rect(((float)(GetWidth(((float)730)))), ((float)(GetHeight(((float)10)))), ((float)(GetWidth(((float)60)))), ((float)(GetHeight(((float)59)))));
-        pauseRect = new Rect(((float)(GetWidth(((float)730)))), ((float)(GetHeight(((float)10)))), ((float)(GetWidth(((float)60)))), ((float)(GetHeight(((float)59)))));
+        DialogBoxRect = new Rect(Screen.width / 2 - 380, Screen.height / 2 - 250, 300, 300);
+        CameraRect = new Rect(GetWidth(730), GetHeight(10), GetWidth(60), GetHeight(59));
+        pauseRect = new Rect(GetWidth(730), GetHeight(10), GetWidth(60), GetHeight(59));
         CameraViewChanged = false;
         cameraCurrentView = CameraAngles.Normal;
         labels.normal.textColor = Color.yellow;
-        labels.fontSize = ((int)(GetWidth(((float)36))));
+        labels.fontSize = GetWidth(36);
         labels.font = ((Font)(Resources.Load("28 Days Later_0")));
         labels.fontStyle = FontStyle.Bold;
         // If the object has no ConfigurableJoint, myJoint is null.
@@ -354,7 +354,7 @@ public class dumperscript : MonoBehaviour
                 }
             }
         }
-        ((dumpertuchsteering)GetComponent(typeof(dumpertuchsteering))).enabled = true;
+        GetComponent<dumpertuchsteering>().enabled = true;
         // Torque goes to the front wheels only. It is divided by the gear ratio, so a larger ratio
         // gives less torque, and a zero ratio gives an infinite value. The sign of simplevaue sets
         // the direction. For example, 50 / 2 * 0.9 / 2 = 11.25.
@@ -487,28 +487,16 @@ public class dumperscript : MonoBehaviour
         if ((dialog == Dialogs.Success))
         {
             GUI.BeginGroup(GroupRect);
-            GUI.DrawTexture(new Rect(((float)GetWidth(((float)180)))
-                    , ((float)GetHeight(((float)40)))
-                    , ((float)GetWidth(((float)440)))
-                    , ((float)GetHeight(((float)334)))), TitleTexture);
-            if (GUI.Button(new Rect(((float)GetWidth(((float)470)))
-                        , ((float)GetHeight(((float)200)))
-                        , ((float)GetWidth(((float)100)))
-                        , ((float)GetHeight(((float)54)))), string.Empty, LevelsButtonStyle))
+            GUI.DrawTexture(new Rect(GetWidth(180), GetHeight(40), GetWidth(440), GetHeight(334)), TitleTexture);
+            if (GUI.Button(new Rect(GetWidth(470), GetHeight(200), GetWidth(100), GetHeight(54)), string.Empty, LevelsButtonStyle))
             {
                 Application.LoadLevel("manue");
             }
-            if (GUI.Button(new Rect(((float)GetWidth(((float)345)))
-                        , ((float)GetHeight(((float)200)))
-                        , ((float)GetWidth(((float)100)))
-                        , ((float)GetHeight(((float)54)))), string.Empty, RestartButtonStyle))
+            if (GUI.Button(new Rect(GetWidth(345), GetHeight(200), GetWidth(100), GetHeight(54)), string.Empty, RestartButtonStyle))
             {
                 Application.LoadLevel(Application.loadedLevelName);
             }
-            if (GUI.Button(new Rect(((float)GetWidth(((float)220)))
-                        , ((float)GetHeight(((float)200)))
-                        , ((float)GetWidth(((float)100)))
-                        , ((float)GetHeight(((float)54)))), string.Empty, NextButtonStyle))
+            if (GUI.Button(new Rect(GetWidth(220), GetHeight(200), GetWidth(100), GetHeight(54)), string.Empty, NextButtonStyle))
             {
                 // A scene must exist at the next build index, or this load fails.
                 Application.LoadLevel(((Application.loadedLevel + 1)));
@@ -518,14 +506,8 @@ public class dumperscript : MonoBehaviour
         else if ((dialog == Dialogs.Crashed))
         {
             GUI.BeginGroup(GroupRect);
-            GUI.DrawTexture(new Rect(((float)GetWidth(((float)180)))
-                    , ((float)GetHeight(((float)40)))
-                    , ((float)GetWidth(((float)440)))
-                    , ((float)GetHeight(((float)334)))), levelfailedtxture);
-            if (GUI.Button(new Rect(((float)GetWidth(((float)250)))
-                        , ((float)GetHeight(((float)200)))
-                        , ((float)GetWidth(((float)100)))
-                        , ((float)GetHeight(((float)54)))), string.Empty, RestartButtonStyle))
+            GUI.DrawTexture(new Rect(GetWidth(180), GetHeight(40), GetWidth(440), GetHeight(334)), levelfailedtxture);
+            if (GUI.Button(new Rect(GetWidth(250), GetHeight(200), GetWidth(100), GetHeight(54)), string.Empty, RestartButtonStyle))
             {
                 Application.LoadLevel(Application.loadedLevelName);
                 // This assignment runs after LoadLevel has been requested. The reload only takes
@@ -533,10 +515,7 @@ public class dumperscript : MonoBehaviour
                 // scene starts.
                 isCrashed = false;
             }
-            if (GUI.Button(new Rect(((float)GetWidth(((float)420)))
-                        , ((float)GetHeight(((float)200)))
-                        , ((float)GetWidth(((float)100)))
-                        , ((float)GetHeight(((float)54)))), string.Empty, LevelsButtonStyle))
+            if (GUI.Button(new Rect(GetWidth(420), GetHeight(200), GetWidth(100), GetHeight(54)), string.Empty, LevelsButtonStyle))
             {
                 Application.LoadLevel("manue");
             }
@@ -545,21 +524,12 @@ public class dumperscript : MonoBehaviour
         else if ((dialog == Dialogs.TimeOver))
         {
             GUI.BeginGroup(GroupRect);
-            GUI.DrawTexture(new Rect(((float)GetWidth(((float)180)))
-                    , ((float)GetHeight(((float)40)))
-                    , ((float)GetWidth(((float)440)))
-                    , ((float)GetHeight(((float)334)))), levelfailedtxture);
-            if (GUI.Button(new Rect(((float)GetWidth(((float)250)))
-                        , ((float)GetHeight(((float)200)))
-                        , ((float)GetWidth(((float)100)))
-                        , ((float)GetHeight(((float)54)))), string.Empty, RestartButtonStyle))
+            GUI.DrawTexture(new Rect(GetWidth(180), GetHeight(40), GetWidth(440), GetHeight(334)), levelfailedtxture);
+            if (GUI.Button(new Rect(GetWidth(250), GetHeight(200), GetWidth(100), GetHeight(54)), string.Empty, RestartButtonStyle))
             {
                 Application.LoadLevel(Application.loadedLevelName);
             }
-            if (GUI.Button(new Rect(((float)GetWidth(((float)420)))
-                        , ((float)GetHeight(((float)200)))
-                        , ((float)GetWidth(((float)100)))
-                        , ((float)GetHeight(((float)54)))), string.Empty, LevelsButtonStyle))
+            if (GUI.Button(new Rect(GetWidth(420), GetHeight(200), GetWidth(100), GetHeight(54)), string.Empty, LevelsButtonStyle))
             {
                 Application.LoadLevel("manue");
             }
@@ -568,14 +538,8 @@ public class dumperscript : MonoBehaviour
         else if ((dialog == Dialogs.Paused))
         {
             GUI.BeginGroup(GroupRect);
-            GUI.DrawTexture(new Rect(((float)GetWidth(((float)180)))
-                    , ((float)GetHeight(((float)40)))
-                    , ((float)GetWidth(((float)440)))
-                    , ((float)GetHeight(((float)334)))), LevelPausedTexture);
-            if (GUI.Button(new Rect(((float)GetWidth(((float)220)))
-                        , ((float)GetHeight(((float)200)))
-                        , ((float)GetWidth(((float)100)))
-                        , ((float)GetHeight(((float)54)))), string.Empty, ResumeButtonStyle))
+            GUI.DrawTexture(new Rect(GetWidth(180), GetHeight(40), GetWidth(440), GetHeight(334)), LevelPausedTexture);
+            if (GUI.Button(new Rect(GetWidth(220), GetHeight(200), GetWidth(100), GetHeight(54)), string.Empty, ResumeButtonStyle))
             {
                 isPaused = false;
                 gmstate = gamestate.play;
@@ -583,17 +547,11 @@ public class dumperscript : MonoBehaviour
                 // Resuming here extends timeDuration in the same way as the Escape resume.
                 timeDuration += Time.timeSinceLevelLoad - timer;
             }
-            if (GUI.Button(new Rect(((float)GetWidth(((float)345)))
-                        , ((float)GetHeight(((float)200)))
-                        , ((float)GetWidth(((float)100)))
-                        , ((float)GetHeight(((float)54)))), string.Empty, RestartButtonStyle))
+            if (GUI.Button(new Rect(GetWidth(345), GetHeight(200), GetWidth(100), GetHeight(54)), string.Empty, RestartButtonStyle))
             {
                 Application.LoadLevel(Application.loadedLevelName);
             }
-            if (GUI.Button(new Rect(((float)GetWidth(((float)470)))
-                        , ((float)GetHeight(((float)200)))
-                        , ((float)GetWidth(((float)100)))
-                        , ((float)GetHeight(((float)54)))), string.Empty, LevelsButtonStyle))
+            if (GUI.Button(new Rect(GetWidth(470), GetHeight(200), GetWidth(100), GetHeight(54)), string.Empty, LevelsButtonStyle))
             {
                 Application.LoadLevel("manue");
             }
