@@ -84,7 +84,6 @@ public class GamePlayManager : MonoBehaviour
 
 	void Update()
 	{ 
-		bool c = true;
 		// Only levels 1, 2, 3, 5 and 7 go back to drive with zero throttle; for any other level
 		// the reset flag stays set.
 		if (GUIManager.Instance.reset) {
@@ -120,12 +119,12 @@ public class GamePlayManager : MonoBehaviour
 		}
 		// Brake value is 20 only while the brake button is held, otherwise 0.
 		if (braek == true) {
-			dumperscript.BrakeButtonPressed = c;
+			dumperscript.BrakeButtonPressed = true;
 			dumperscript.brakevaue = 20;
 		} else {
 			dumperscript.brakevaue = 0;
 		}
-		isDirty = c;
+		isDirty = true;
 		if (moveForward == true) {			
 			dumperscript.simplevaue = 0.9f;
 		}
@@ -133,8 +132,7 @@ public class GamePlayManager : MonoBehaviour
 		if (moveBackward == true) {
 			dumperscript.simplevaue = -0.9f;
 		} 
-		if (brake == c) {
-			dumperscript.brakevaue = 20;
+		if (brake) {
 			dumperscript.brakevaue = 20;
 		}
 	}

@@ -215,8 +215,6 @@ public class PlayerCar_Script : MonoBehaviour
 
 	void Update()
 	{
-		bool done = true;
-
 		// One-shot request from GUIManager; it is cleared after handling so it runs once.
 		if (GUIManager.Instance.reset1)
 		{
@@ -227,7 +225,7 @@ public class PlayerCar_Script : MonoBehaviour
 		}
 
 		// Cleared before OnGameOver so the game-over call fires once per crash.
-		if (isCrashed == done)
+		if (isCrashed)
 		{
 			isCrashed = false;
 			GUIManager.Instance.OnGameOver();
@@ -300,7 +298,7 @@ public class PlayerCar_Script : MonoBehaviour
 		{
 			print("level completed");
 			// Set on the first frame inside, so this block runs once.
-			if (levelCompleted != done)
+			if (!levelCompleted)
 			{
 				levelCompleted = true;
 				GameManager.Instance.mainstate = GameManager.MainStates.LevelComplete;
@@ -373,7 +371,7 @@ public class PlayerCar_Script : MonoBehaviour
 		if (GUIManager.Instance.timer <= 0)
 		{
 			isCrashed = true;
-			if (isCrashed == done)
+			if (isCrashed)
 			{
 				GameManager.Instance.mainstate = GameManager.MainStates.GameOver;
 				isCrashed = false;
@@ -391,14 +389,12 @@ public class PlayerCar_Script : MonoBehaviour
 	/// </summary>
 	void OnCollisionEnter(Collision collision)
 	{
-		bool done = true;
 		foreach (ContactPoint contact in collision.contacts)
 		{
 			if (contact.otherCollider.tag.Equals("Aicar"))
 			{
 				isCrashed = true;
-				isCrashed = true;
-				if (isCrashed == done)
+				if (isCrashed)
 				{
 					GameManager.Instance.mainstate = GameManager.MainStates.GameOver;
 					isCrashed = false;

@@ -47,10 +47,8 @@ public class TrailerGamePlayerManager : MonoBehaviour
 	/// </summary>
 	public void RaceDown()
 	{
-		bool done = true;
-
 		Time.timeScale = 1;
-		if (race == done && GUIManager.Instance.stopTruck == done)
+		if (race && GUIManager.Instance.stopTruck)
 		{
 			race = false;
 		}
@@ -103,9 +101,7 @@ public class TrailerGamePlayerManager : MonoBehaviour
 
 	void Update()
 	{
-
-		bool done = true;
-		if (GUIManager.Instance.stopTruck == done)
+		if (GUIManager.Instance.stopTruck)
 		{
 			gearDriveobject.SetActive(true);
 			gearReverseobject.SetActive(false);
@@ -133,12 +129,12 @@ public class TrailerGamePlayerManager : MonoBehaviour
 		// in reverse gear both can be true. Backward is applied later and then wins.
 		if (race)
 		{
-			if (PlayerCar_Script.isParkingGear == done)
+			if (PlayerCar_Script.isParkingGear)
 			{
 				moveForward = true;
 				moveBackward = false;
 			}
-			else if (!(PlayerCar_Script.isParkingGear == done))
+			else if (!PlayerCar_Script.isParkingGear)
 				moveBackward = true;
 
 		}
@@ -170,7 +166,6 @@ public class TrailerGamePlayerManager : MonoBehaviour
 
 		if (brake)
 		{
-			PlayerCar_Script.brakevaue = 20;
 			PlayerCar_Script.brakevaue = 20;
 		}
 

@@ -288,8 +288,7 @@ public class dumperscript : MonoBehaviour
         // Pitch is 1 plus the share of MaxEngineRPM, capped at 2. EngineRPM 150 with a max of 300
         // gives 1.5. 300 or more, in either direction, gives 2.
         audio.pitch = Mathf.Abs(EngineRPM / MaxEngineRPM) + 1;
-        bool pitchTooHigh = audio.pitch > 2;
-        if (pitchTooHigh)
+        if (audio.pitch > 2)
             audio.pitch = 2;
         // The truck counts as parked while it is within 5 units of "parkingarea" on both x and z,
         // a 10x10 square. Height is ignored. Both objects must exist in the scene, or Find returns
@@ -656,8 +655,7 @@ public class dumperscript : MonoBehaviour
     public virtual int GetHeight(float value)
     {
         float percentageValue = value * (100) / (480);
-        float pixels = UnityBuiltins.parseInt(( Screen.height * percentageValue) / (100));
-        return ((int)(pixels));
+        return UnityBuiltins.parseInt(Screen.height * percentageValue / 100);
     }
 
     /// <summary>
@@ -667,8 +665,7 @@ public class dumperscript : MonoBehaviour
     public virtual int GetWidth(float value)
     {
         float percentageValue = value * (100) / (800);
-        float pixels = UnityBuiltins.parseInt(( Screen.width * percentageValue) / (100));
-        return ((int)(pixels));
+        return UnityBuiltins.parseInt(Screen.width * percentageValue / 100);
     }
 
     public virtual void Main()
