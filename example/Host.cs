@@ -252,7 +252,7 @@ public class Host
 			indicator += "reverse";
 		string lights = dumper ? " lights=" + (GameObject.Find("leftendicater").renderer.enabled ? "on" : "off") : "";
 		Console.WriteLine("t={0:0.00} throttle={1} brake={2} xAxis={3:0.##} torque={4:0.###} brakeTorque={5} steer={6:0.##} gear={7} pitch={8:0.##} indicator={9} camera={10} {11}{12} state={13} timer={14} LockLevel={15}",
-			Time.time, Get(script, "simplevaue"), Get(script, "brakevaue"), Get(script, "xAxis"), wheel.motorTorque, wheel.brakeTorque, wheel.steerAngle,
+			Time.time, Get(script, "throttle"), Get(script, "brakevaue"), Get(script, "xAxis"), wheel.motorTorque, wheel.brakeTorque, wheel.steerAngle,
 			Get(script, "CurrentGear"), script.audio.pitch, indicator == "" ? "none" : indicator,
 			camera1.activeSelf ? "camera1" : "camera2", camera1.transform.position, lights,
 			GameManager.Instance.mainstate, GUIManager.Instance.gameOverTxt.text, PlayerPrefs.GetInt("LockLevel"));

@@ -58,7 +58,7 @@ public class GamePlayManager : MonoBehaviour
 		race = false;
 		moveForward = false;
 		moveBackward = false;
-		dumperscript.simplevaue = 0;
+		dumperscript.throttle = 0;
 	}
 
 	public void BraekDown()
@@ -94,7 +94,7 @@ public class GamePlayManager : MonoBehaviour
 				gearDriveobject.SetActive(true);
 				gearReverseobject.SetActive(false);
 				GUIManager.Instance.reset = false;
-				dumperscript.simplevaue = 0;
+				dumperscript.throttle = 0;
 				race = false;
 				moveForward = false;
 				moveBackward = false;
@@ -126,11 +126,11 @@ public class GamePlayManager : MonoBehaviour
 		}
 		isDirty = true;
 		if (moveForward == true) {			
-			dumperscript.simplevaue = 0.9f;
+			dumperscript.throttle = 0.9f;
 		}
 		// Checked after moveForward, so if both flags are set the throttle ends at -0.9.
 		if (moveBackward == true) {
-			dumperscript.simplevaue = -0.9f;
+			dumperscript.throttle = -0.9f;
 		} 
 		if (brake) {
 			dumperscript.brakevaue = 20;

@@ -87,7 +87,7 @@ public class PlayerCar_Script : MonoBehaviour
 	public float MaxEngineRPM = 300.0f;
 	public float MinEngineRPM = 100.0f;
 	[NonSerialized]
-	public static float simplevaue = 0;
+	public static float throttle = 0;
 	[NonSerialized]
 	public static float brakevaue = 20.0f;
 	private float EngineRPM;
@@ -142,7 +142,7 @@ public class PlayerCar_Script : MonoBehaviour
 		w = Screen.width;
 		h = Screen.height;
 		TrailerParked = false;
-		simplevaue = 0;
+		throttle = 0;
 		isCrashed = false;
 		brakevaue = 20.0f;
 		// Half a unit below the pivot; a lower center of mass makes the truck harder to tip over.
@@ -346,8 +346,8 @@ public class PlayerCar_Script : MonoBehaviour
 
 		// Front-wheel drive only. EngineTorque 50, ratio 2 and throttle 0.9 give 22.5; a negative
 		// throttle drives in reverse.
-		FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * simplevaue;
-		FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * simplevaue;
+		FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * throttle;
+		FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * throttle;
 		// Each unit of xAxis gives 10 degrees of steer.
 		FrontLeftWheel.steerAngle = 10 * xAxis;
 		FrontRightWheel.steerAngle = 10 * xAxis;
@@ -356,12 +356,12 @@ public class PlayerCar_Script : MonoBehaviour
 
 		// Exact float comparison matches because the throttle is only assigned these same
 		// literals. Zero throttle leaves the active camera unchanged.
-		if (simplevaue == 0.9f)
+		if (throttle == 0.9f)
 		{
 			camera1.SetActive(true);
 			camera2.SetActive(false);
 		}
-		else if (simplevaue == -0.9f)
+		else if (throttle == -0.9f)
 		{
 			camera1.SetActive(false);
 			camera2.SetActive(true);

@@ -65,7 +65,7 @@ public class TrailerGamePlayerManager : MonoBehaviour
 		race = false;
 		moveForward = false;
 		moveBackward = false;
-		PlayerCar_Script.simplevaue = 0;
+		PlayerCar_Script.throttle = 0;
 	}
 
 
@@ -117,7 +117,7 @@ public class TrailerGamePlayerManager : MonoBehaviour
 				gearDriveobject.SetActive(true);
 				gearReverseobject.SetActive(false);
 				GUIManager.Instance.reset = false;
-				PlayerCar_Script.simplevaue = 0;
+				PlayerCar_Script.throttle = 0;
 				race = false;
 				moveForward = false;
 				moveBackward = false;
@@ -155,13 +155,13 @@ public class TrailerGamePlayerManager : MonoBehaviour
 
 		if (moveForward)
 		{
-			PlayerCar_Script.simplevaue = 0.9f;
+			PlayerCar_Script.throttle = 0.9f;
 		}
 
 		if (moveBackward)
 		{
 			if (!GUIManager.Instance.stopTruck)
-				PlayerCar_Script.simplevaue = -0.9f;
+				PlayerCar_Script.throttle = -0.9f;
 		}
 
 		if (brake)

@@ -81,7 +81,7 @@ public class dumperscript : MonoBehaviour
     public float MaxEngineRPM = 300f;
     public float MinEngineRPM = 100f;
     [NonSerialized]
-    public static float simplevaue = 0f;
+    public static float throttle = 0f;
     [NonSerialized]
     public static float brakevaue = 0f;
     private float EngineRPM = 0f;
@@ -355,24 +355,24 @@ public class dumperscript : MonoBehaviour
         }
         GetComponent<dumpertuchsteering>().enabled = true;
         // Torque goes to the front wheels only. It is divided by the gear ratio, so a larger ratio
-        // gives less torque, and a zero ratio gives an infinite value. The sign of simplevaue sets
+        // gives less torque, and a zero ratio gives an infinite value. The sign of throttle sets
         // the direction. For example, 50 / 2 * 0.9 / 2 = 11.25.
-        FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * simplevaue / 2;
-        FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * simplevaue / 2;
+        FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * throttle / 2;
+        FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * throttle / 2;
         // Each unit of xAxis steers 10 degrees, so an input of ±1 gives ±10 degrees on both front
         // wheels.
         FrontLeftWheel.steerAngle = 10 * xAxis;
         FrontRightWheel.steerAngle = 10 * xAxis;
         FrontLeftWheel.brakeTorque = brakevaue;
         FrontRightWheel.brakeTorque = brakevaue;
-        // The cameras switch only when simplevaue is exactly 0.9 or -0.9. Any other value,
+        // The cameras switch only when throttle is exactly 0.9 or -0.9. Any other value,
         // including zero, leaves the active camera unchanged.
-        if (simplevaue == 0.9f)
+        if (throttle == 0.9f)
         {
             camera1.SetActive(true);
             camera2.SetActive(false);
         }
-        else if (simplevaue == -0.9f)
+        else if (throttle == -0.9f)
         {
             camera1.SetActive(false);
             camera2.SetActive(true);

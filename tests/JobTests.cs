@@ -53,10 +53,10 @@ public class JobTests
 	public void DumperControlsTurnIntoTorqueBrakesAndGear()
 	{
 		dumperscript dumper = (dumperscript)Level(1, "Drive", "RaceDown").script;
-		Assert.Equal(0.9f, dumperscript.simplevaue);
+		Assert.Equal(0.9f, dumperscript.throttle);
 		Assert.Equal(5.625f, dumper.FrontLeftWheel.motorTorque);
 		Level(1, "Drive", "RaceDown", "RaceUp");
-		Assert.Equal(0, dumperscript.simplevaue);
+		Assert.Equal(0, dumperscript.throttle);
 
 		dumper = (dumperscript)Level(1, "BraekDown").script;
 		Assert.Equal(20, dumper.BackRightWheel.brakeTorque);
@@ -73,7 +73,7 @@ public class JobTests
 		Assert.True(dumperscript.isParkingGear);
 		Assert.True(GamePlayManager.Instance.gearDriveobject.activeSelf);
 		Level(1, "Reverse", "RaceDown", "Drive");
-		Assert.Equal(0.9f, dumperscript.simplevaue);
+		Assert.Equal(0.9f, dumperscript.throttle);
 	}
 
 	[Fact]
@@ -108,14 +108,14 @@ public class JobTests
 		TrailerGamePlayerManager controls = (TrailerGamePlayerManager)host.controls;
 		GUIManager.Instance.stopTruck = true;
 		host.Command("RaceDown");
-		Assert.Equal(0, PlayerCar_Script.simplevaue);
+		Assert.Equal(0, PlayerCar_Script.throttle);
 		Assert.True(controls.gearDriveobject.activeSelf);
 		Assert.False(controls.gearReverseobject.activeSelf);
 		host.Command("RaceDown");
 		Assert.False(controls.race);
 		host.Command("Reverse");
 		Assert.False(GUIManager.Instance.stopTruck);
-		Assert.Equal(-0.9f, PlayerCar_Script.simplevaue);
+		Assert.Equal(-0.9f, PlayerCar_Script.throttle);
 	}
 
 	[Fact]
@@ -319,7 +319,7 @@ public class JobTests
 	{
 		Host host = Level(1, "Reverse", "RaceDown", "rpm 100", "ResetTruck");
 		Assert.True(dumperscript.isParkingGear);
-		Assert.Equal(0, dumperscript.simplevaue);
+		Assert.Equal(0, dumperscript.throttle);
 		Assert.True(GamePlayManager.Instance.gearDriveobject.activeSelf);
 		Assert.Equal(0, host.script.rigidbody.velocity.magnitude);
 		Assert.True(GameObject.Find("Camera").activeSelf);
@@ -327,7 +327,7 @@ public class JobTests
 
 		host = Level(4, "Reverse", "RaceDown", "ResetTruck");
 		Assert.True(PlayerCar_Script.isParkingGear);
-		Assert.Equal(0, PlayerCar_Script.simplevaue);
+		Assert.Equal(0, PlayerCar_Script.throttle);
 		Assert.True(((TrailerGamePlayerManager)host.controls).gearDriveobject.activeSelf);
 	}
 }
