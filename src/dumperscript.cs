@@ -397,24 +397,19 @@ public class dumperscript : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision collision)
     {
+        ContactPoint[] contacts = collision.contacts;
+        for (int index = 0; index < contacts.Length; index++)
         {
-            int index = 0;
-            ContactPoint[] contacts = collision.contacts;
-            int count = ((contacts).Length);
-
-            for (; (index < count); index++)
+            // Every contact with a collider tagged "Crash" fails the level. Several contacts
+            // in one collision just repeat the same assignments.
+            if (contacts[index].otherCollider.tag.Equals("Crash"))
             {
-                // Every contact with a collider tagged "Crash" fails the level. Several contacts
-                // in one collision just repeat the same assignments.
-                if (((((contacts[index]).otherCollider)).tag.Equals("Crash")))
+                isCrashed = true;
+                if (((isCrashed == true)))
                 {
-                    isCrashed = true;
-                    if (((isCrashed == true)))
-                    {
-                        GameManager.Instance.mainstate = GameManager.MainStates.LevelFailed;
-                        GUIManager.Instance.stopRace = true;
-                        isCrashed = false;
-                    }
+                    GameManager.Instance.mainstate = GameManager.MainStates.LevelFailed;
+                    GUIManager.Instance.stopRace = true;
+                    isCrashed = false;
                 }
             }
         }
@@ -621,11 +616,11 @@ public class dumperscript : MonoBehaviour
         if (((EngineRPM >= MaxEngineRPM)))
         {
             AppropriateGear = CurrentGear;
-            for (int ratio = 0; ratio < GearRatio.Length; ratio++)
+            for (int gear = 0; gear < GearRatio.Length; gear++)
             {
-                if (((FrontLeftWheel.rpm * GearRatio[ratio]) < MaxEngineRPM))
+                if (FrontLeftWheel.rpm * GearRatio[gear] < MaxEngineRPM)
                 {
-                    AppropriateGear = ratio;
+                    AppropriateGear = gear;
                     break;
                 }
             }
@@ -636,11 +631,11 @@ public class dumperscript : MonoBehaviour
         if (((EngineRPM <= MinEngineRPM)))
         {
             AppropriateGear = CurrentGear;
-            for (int ratio = GearRatio.Length - 1; ratio >= 0; ratio--)
+            for (int gear = GearRatio.Length - 1; gear >= 0; gear--)
             {
-                if (((FrontLeftWheel.rpm * GearRatio[ratio]) > MinEngineRPM))
+                if (FrontLeftWheel.rpm * GearRatio[gear] > MinEngineRPM)
                 {
-                    AppropriateGear = ratio;
+                    AppropriateGear = gear;
                     break;
                 }
             }
