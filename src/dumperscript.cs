@@ -249,7 +249,7 @@ public class dumperscript : MonoBehaviour
                 gmstate = gamestate.paused;
                 isPaused = true;
                 audio.Pause();
-                timer = ((int)(Time.timeSinceLevelLoad));
+                timer = (int)Time.timeSinceLevelLoad;
                 transform.rigidbody.Sleep();
             }
             else
@@ -302,7 +302,7 @@ public class dumperscript : MonoBehaviour
             MonoBehaviour.print("level completed");
             // levelCompleted is set on the first frame inside the area, so the completion steps
             // run once.
-            if (((levelCompleted == false)))
+            if (!levelCompleted)
             {
                 levelCompleted = true;
                 GameManager.Instance.mainstate = GameManager.MainStates.LevelComplete;
@@ -462,7 +462,7 @@ public class dumperscript : MonoBehaviour
             gmstate = gamestate.paused;
             isPaused = true;
             audio.Pause();
-            timer = ((int)(Time.timeSinceLevelLoad));
+            timer = (int)Time.timeSinceLevelLoad;
             transform.rigidbody.Sleep();
             if (isMenuAds)
             {
